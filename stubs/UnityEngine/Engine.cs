@@ -117,7 +117,7 @@ namespace UnityEngine
                 ?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
 
         /// <summary>Runs a routine to its first yield; owner null keeps it to the end of the scene.</summary>
-        public static void StartRoutine(MonoBehaviour owner, IEnumerator body)
+        internal static void StartRoutine(MonoBehaviour owner, IEnumerator body)
         {
             var routine = new Routine { owner = owner, body = body };
             routines.Add(routine);
