@@ -80,11 +80,7 @@ namespace UnityEngine
             Application.loadedLevel = index;
             Console.WriteLine("Scene " + index + " loaded");
             scenes[index]();
-            foreach (var behaviour in Behaviours(null).Where(b => b.gameObject.activeInHierarchy))
-            {
-                behaviour.awoken = true;
-                Call(behaviour, "Awake");
-            }
+            foreach (var behaviour in Behaviours(null).Where(b => b.gameObject.activeInHierarchy)) Wake(behaviour);
             Refresh(null);
         }
 
@@ -95,14 +91,17 @@ namespace UnityEngine
             {
                 bool active = behaviour.gameObject.activeInHierarchy;
                 if (active == behaviour.on) continue;
-                if (active && !behaviour.awoken)
-                {
-                    behaviour.awoken = true;
-                    Call(behaviour, "Awake");
-                }
+                if (active) Wake(behaviour);
                 behaviour.on = active;
                 Call(behaviour, active ? "OnEnable" : "OnDisable");
             }
+        }
+
+        static void Wake(Behaviour behaviour)
+        {
+            if (behaviour.awoken) return;
+            behaviour.awoken = true;
+            Call(behaviour, "Awake");
         }
 
         static Behaviour[] Behaviours(GameObject root) =>
