@@ -81,7 +81,8 @@ public class RandomIconsHandling : MonoBehaviour {
         int k = 0;
 
         link_index[0] = -1;
-        for (int i = 0; i < icon_positions.Length; i++)
+        // Slots beyond the icon count stay empty, as no unused icon is left for them.
+        for (int i = 0; i < icon_positions.Length && i < icons_count; i++)
         {
             link_index[i] = DuplicationCheck(i);
             k = link_index[i];
@@ -93,8 +94,8 @@ public class RandomIconsHandling : MonoBehaviour {
     }
 
     /// <summary>
-    /// Picks an icon index not used by earlier slots, retrying until one is free, so it needs at
-    /// least as many icons as slots.
+    /// Picks an icon index not used by earlier slots, retrying until one is free, so index must be
+    /// below the icon count.
     /// </summary>
     public int DuplicationCheck(int index)
     {
@@ -132,6 +133,10 @@ public class RandomIconsHandling : MonoBehaviour {
     public void GameLinks(int index)
     {
         int k = link_index[index];
+        if (k < 0)
+        {
+            return;
+        }
         Application.OpenURL(icon_info[k].link);
     }
 }

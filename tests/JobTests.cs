@@ -100,6 +100,13 @@ public class JobTests
         foreach (var image in images) image.sprite = null;
         Run("wait 6");
         Assert.All(images, image => Assert.Null(image.sprite));
+
+        var build = Engine.scenes[0];
+        Engine.scenes = new Action[] { () => { build(); var icons = Find<RandomIconsHandling>(); icons.icon_info = icons.icon_info.Take(2).ToArray(); } };
+        Assert.True(System.Threading.Tasks.Task.Run(() => Open(0)).Wait(5000));
+        Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => Object("Icon Bar").transform.GetChild(i).GetComponent<Image>().sprite != null));
+        Run("click 2");
+        Assert.Equal(1, Printed("URL opened: "));
     }
 
     [Fact]
