@@ -15,6 +15,10 @@ public class PluginsInitialization : MonoBehaviour {
     {
         ConsoliAds.onConsoliAdsInitializationSuccess += onConsoliAdsInitialization;   //For showing all the ADs only when all the plugins are completely implemented
     }
+    void OnDestroy()
+    {
+        ConsoliAds.onConsoliAdsInitializationSuccess -= onConsoliAdsInitialization;
+    }
     void onConsoliAdsInitialization()
     {
         // Other ad scripts check this flag and skip every ad call while it is false.

@@ -75,6 +75,7 @@ namespace UnityEngine
                 behaviour.on = false;
                 Call(behaviour, "OnDisable");
             }
+            foreach (var behaviour in Behaviours(null).Where(b => b.awoken)) Call(behaviour, "OnDestroy");
             objects.Clear();
             routines.Clear();
             Application.loadedLevel = index;
