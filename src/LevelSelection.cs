@@ -51,9 +51,7 @@ public class LevelSelection : MonoBehaviour
         LevelUpdate();
 
         // Scrolls the panel 200 units per level; for level 3 this gives 735 - 600 = 135.
-        float temp = 735f - (current_level * 200);
-
-        panel.transform.localPosition = new Vector3(temp, -20, 0);
+        panel.transform.localPosition = new Vector3(735f - (current_level * 200), -20, 0);
     }
 
     public void LevelUpdate()

@@ -78,15 +78,12 @@ public class RandomIconsHandling : MonoBehaviour {
             icon_positions[i].sprite = null;
             anim[i].Stop();
         }
-        int k = 0;
-
         link_index[0] = -1;
         // Slots beyond the icon count stay empty, as no unused icon is left for them.
         for (int i = 0; i < icon_positions.Length && i < icons_count; i++)
         {
             link_index[i] = DuplicationCheck(i);
-            k = link_index[i];
-            icon_positions[i].sprite =icon_info [k].icon;
+            icon_positions[i].sprite =icon_info [link_index[i]].icon;
             anim[i].Play();
         }
         // Each pass schedules the next one; StopUpdateIcon ends the chain.
